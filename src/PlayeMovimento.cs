@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class PlayeMovimento : MonoBehaviour
+{
+    public Null controller;
+
+    public void Muoviti()
+    {
+        // Raw axis gives -1, 0 or 1 with no smoothing.
+        gameObject.GetComponent<Player_Moment>().direction = Input.GetAxisRaw("Horizontal");
+        float verticalMove = Input.GetAxis("Vertical");
+        // Horizontal input times 40 times the fixed step; e.g. 1 × 40 × 0.02 = 0.8.
+        controller.Move((gameObject.GetComponent<Player_Moment>().direction) * gameObject.GetComponent<Player_Moment>().runSpeed * Time.fixedDeltaTime, false, false);
+        // The second call sees the same ray result, so on stairs the vertical value wins.
+        controller.Move(verticalMove, false, false);
+    }
+}

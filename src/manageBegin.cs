@@ -1,0 +1,15 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+public partial class manageBegin : MonoBehaviour
+{
+    IEnumerator soloPerTransizione()
+    {
+        // Realtime wait, so it still finishes if time scale is 0.
+        yield return new WaitForSecondsRealtime(1.5f);
+        transition.SetActivation(false);
+    }
+}
