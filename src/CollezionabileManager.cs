@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 public partial class CollezionabileManager : MonoBehaviour {
@@ -17,5 +18,12 @@ public partial class CollezionabileManager : MonoBehaviour {
         // it twice.
         PlayerPrefs.SetInt("Collectable", PlayerPrefs.GetInt("Collectable") + 1);
         StartCoroutine(DestroyCollectable());
+    }
+
+    IEnumerator DestroyCollectable()
+    {
+        // Takes the picked-up collectable out of the scene.
+        Destroy(gameObject);
+        yield return null;
     }
 }

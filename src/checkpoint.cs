@@ -4,6 +4,20 @@ public class CheckPoint : MonoBehaviour
 {
     public bool Activated = false;
     public static GameObject[] CheckPointsList;
+    public Material ActiveMaterial;
+    public Material InactiveMaterial;
+
+    void Start()
+    {
+        // Registers the checkpoints of the scene, all objects tagged "CheckPoint", when it starts.
+        CheckPointsList = GameObject.FindGameObjectsWithTag("CheckPoint");
+    }
+
+    public void setMaterial(bool state)
+    {
+        GetComponent<Renderer>().material = state ? ActiveMaterial : InactiveMaterial;
+    }
+
     public static Vector3 GetActiveCheckPointPosition()
     {
         // Falls back to the origin when the list is unset or nothing is active.

@@ -6,10 +6,17 @@ using UnityEngine.UI;
 
 public partial class manageBegin : MonoBehaviour
 {
+    public Hearth transition;
+
+    void Start()
+    {
+        StartCoroutine(soloPerTransizione());
+    }
+
     IEnumerator soloPerTransizione()
     {
         // Realtime wait, so it still finishes if time scale is 0.
         yield return new WaitForSecondsRealtime(1.5f);
-        transition.SetActivation(false);
+        transition.setActivation(false);
     }
 }
