@@ -26,11 +26,11 @@ public class Level
 
     public Level()
     {
-        // A fresh scene, and the scripts' static state as a new run of the game has it.
+        // A fresh scene, and the scripts' static state as a new run of the game has it; the boss's
+        // flag is left as a reload of the scene leaves it.
         SceneManager.LoadScene("Livello");
         PlayerPrefs.DeleteAll();
         Time.timeScale = 1f;
-        BoosBehaviour.CanCloseEye = false;
         PauseMenu.GiocoPausa = false;
         CheckPoint.CheckPointsList = null;
 

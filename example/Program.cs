@@ -90,8 +90,10 @@ Application.quitting += () => quit = true;
 l.resume.onClick.Invoke();
 text = $"menu active {l.pauseMenuUI.activeSelf}, timeScale {Time.timeScale}, GiocoPausa {PauseMenu.GiocoPausa}";
 l.quitMenu.onClick.Invoke();
+Time.timeScale = 0;
+PauseMenu.GiocoPausa = true;
 l.loadMenu.onClick.Invoke();
-Console.WriteLine($"10 pause-menu buttons: Resume: {text}; QuitMenu: quit {quit}; LoadMenu: scene {Scene()}");
+Console.WriteLine($"10 pause-menu buttons: Resume: {text}; QuitMenu: quit {quit}; LoadMenu: scene {Scene()}, timeScale {Time.timeScale}, GiocoPausa {PauseMenu.GiocoPausa}");
 
 New();
 hits = l.collectables[0].GetCollectable();

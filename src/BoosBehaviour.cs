@@ -8,8 +8,9 @@ public class BoosBehaviour : MonoBehaviour
 
     public IEnumerator closeEye()
     {
-        // Waits until BossHealth.Animate sets the static flag, which it never resets.
+        // Waits until BossHealth.Animate sets the static flag, then resets it for the next fight.
         yield return new WaitUntil(() => CanCloseEye == true);
+        CanCloseEye = false;
 
         this.GetComponent<Animator>().Play("BocheBossAnimation", -1, 0f);
 

@@ -29,7 +29,7 @@ public class Null : MonoBehaviour
 	public class BoolEvent : UnityEvent<bool> { }
     public BoolEvent OnCrouchEvent;
 	private bool m_wasCrouching = false;
-    private bool goingOnStairs = false;
+    internal bool goingOnStairs = false;
 
     private void Awake()
     {

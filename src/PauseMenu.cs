@@ -18,6 +18,8 @@ public class PauseMenu : MonoBehaviour
 
     public void LoadMenu()
     {
+        Time.timeScale = 1f;
+        GiocoPausa = false;
         SceneManager.LoadScene("Menu");
     }
 

@@ -11,7 +11,8 @@ public class PlayeMovimento : MonoBehaviour
         float verticalMove = Input.GetAxis("Vertical");
         // Horizontal input times 40 times the fixed step; e.g. 1 × 40 × 0.02 = 0.8.
         controller.Move((gameObject.GetComponent<Player_Moment>().direction) * gameObject.GetComponent<Player_Moment>().runSpeed * Time.fixedDeltaTime, false, false);
-        // The second call sees the same ray result, so on stairs the vertical value wins.
-        controller.Move(verticalMove, false, false);
+        // On stairs only, a second call lets the vertical value win.
+        if (controller.goingOnStairs)
+            controller.Move(verticalMove, false, false);
     }
 }
