@@ -10,7 +10,7 @@ public class Level
     public const int GroundLayer = 8, StairsLayer = 9;
     public GameObject player, pauseMenuUI, gameOver, eye, bullet, plant;
     public Rigidbody2D body;
-    public Null controller;
+    public CharacterController2D controller;
     public Player_Moment moment;
     public PlayeMovimento movimento;
     public PlayerHealth health;
@@ -40,7 +40,7 @@ public class Level
 
         player = Make("Player", null, 0, 1);
         body = player.AddComponent<Rigidbody2D>();
-        controller = player.AddComponent<Null>();
+        controller = player.AddComponent<CharacterController2D>();
         Set(controller, "m_WhatIsGround", (LayerMask)(1 << GroundLayer));
         Set(controller, "stairs", (LayerMask)(1 << StairsLayer));
         Set(controller, "m_GroundCheck", Make("GroundCheck", player.transform, 0, 0.5f).transform);

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class PlayeMovimento : MonoBehaviour
 {
-    public Null controller;
+    public CharacterController2D controller;
 
     public void Muoviti()
     {

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class Player_Moment : MonoBehaviour
 {
-    public Null controller;
+    public CharacterController2D controller;
     public Animator anim;
     public float runSpeed = 40f;
     internal float direction;
