@@ -15,14 +15,14 @@ public class CharacterController2D : MonoBehaviour
 	private Rigidbody2D m_Rigidbody2D;
 	private bool m_FacingRight = true;  // For determining which way the player is currently facing.
 	private Vector3 m_Velocity = Vector3.zero;
-    [HeaderAttribute("Stairs")]
-    [SpaceAttribute]
+    [Header("Stairs")]
+    [Space]
 	private bool m_onStairs = false;
     [SerializeField] private LayerMask stairs;
     private RaycastHit2D hitInfo;
     const float k_stairsLenght = 1f;
-    [HeaderAttribute("Events")]
-    [SpaceAttribute]
+    [Header("Events")]
+    [Space]
     public UnityEvent OnLandEvent;
 
 	[System.Serializable]
