@@ -34,7 +34,7 @@ public class CheckPoint : MonoBehaviour
                 }
             }
         }
-        return new Vector3(0,0,0);
+        return Vector3.zero;
 
         
     }
