@@ -1,4 +1,4 @@
-// The example's run, as a user starts it, prints a line a job of ../shared/jobs.md with what the
+// The example's run, as a user starts it, prints a line for each job with what the
 // scripts computed on the scene that example/ builds; then the rules that the run does not reach.
 using System;
 using System.IO;
